@@ -140,8 +140,8 @@ public class Player : Hand
         AddMoney(p.GetMortagePrice());
         ownedProperties.Remove(p);
         mortagedProperties.Add(p);
-        p.OnMortageState();
         GetComponent<ComplexChecker>().RemoveProperty(p);
+        p.OnMortageState();
         GetComponent<OutsideRoutine>().UpdateMoney();
     }
 
