@@ -7,9 +7,9 @@ using Xunit;
 
 static class Game
 {
-    public static Manager1 Start(int players = 3, string name = "Alice")
+    public static Manager1 Start(int players = 3, string name = "Alice", int seed = 1)
     {
-        Random.InitState(1);
+        Random.InitState(seed);
         Host.Start();
         Host.Type("Name", name);
         Host.Slide("Players", players);

@@ -1,0 +1,133 @@
+using UnityEngine;
+using Xunit;
+
+public class ComputerTests
+{
+    /// <summary>The human throws 1 and 3 to square 4, which has no action; the computer then throws a and b.</summary>
+    static void HumanPasses(int a, int b)
+    {
+        Game.Dice(1, 3);
+        Host.Click("Throw");
+        Game.Dice(a, b);
+        Host.Click("Finish");
+    }
+
+    [Fact]
+    public void ComputerPlayersBuyByThemselves()
+    {
+        var manager = Game.Start();
+
+        HumanPasses(2, 4);
+
+        Assert.Equal(manager.players[1], Game.Lot(3).GetOwner());
+        Assert.Equal(2000 - 100 + 6, manager.players[1]._Money);
+        Assert.Equal(2000 - 6, manager.players[2]._Money);
+    }
+
+    [Fact]
+    public void AComputerPlayerBuildsOnAWholeSet()
+    {
+        var manager = Game.Start(2);
+        var bot = manager.players[1];
+        Game.Give(bot, Game.Lot(1));
+        Game.Give(bot, Game.Lot(2));
+
+        HumanPasses(1, 3);
+
+        Assert.Equal(5, Game.Lot(1)._HouseState);
+        Assert.Equal(5, Game.Lot(2)._HouseState);
+        Assert.Equal(2, bot._OwnedHotels);
+        Assert.Equal(2000 - 120 - 10 * 50, bot._Money);
+    }
+
+    [Fact]
+    public void AComputerPlayerInDebtMortgagesAndWhenRichUnmortgages()
+    {
+        var manager = Game.Start(2);
+        var bot = manager.players[1];
+        Game.Give(Game.Human, Game.Lot(3));
+        Game.Give(bot, Game.Lot(4));
+        Game.Give(bot, Game.Lot(22));
+        bot.SetMoney(2);
+
+        HumanPasses(2, 4);
+
+        Assert.True(Game.Lot(4)._IsMortaged);
+        Assert.False(Game.Lot(22)._IsMortaged);
+        Assert.Equal(2 - 6 + 50, bot._Money);
+        Assert.Equal(2000 - 100 + 6, Game.Human._Money);
+
+        bot.SetMoney(1000);
+        Game.Dice(2, 4);
+        Host.Click("Throw");
+        Host.Click("Finish");
+        Assert.False(Game.Lot(4)._IsMortaged);
+    }
+
+    [Fact]
+    public void AComputerPlayerInDebtSellsHousesBeforeBankruptcy()
+    {
+        var manager = Game.Start(2);
+        var bot = manager.players[1];
+        Game.Give(Game.Human, Game.Lot(3));
+        Game.Give(bot, Game.Lot(1));
+        Game.Give(bot, Game.Lot(2));
+        var checker = bot.GetComponent<ComplexChecker>();
+        checker.BuildHouseForHuman(Game.Lot(1));
+        checker.BuildHouseForHuman(Game.Lot(2));
+        bot.SetMoney(2);
+
+        HumanPasses(2, 4);
+
+        Assert.Equal(1, Game.Lot(1)._HouseState + Game.Lot(2)._HouseState);
+        Assert.Equal(2 - 6 + 25, bot._Money);
+        Assert.Equal(2000 - 100 + 6, Game.Human._Money);
+    }
+
+    [Fact]
+    public void ComputerPlayersSwapLotsThatCompleteTheirSets()
+    {
+        var manager = Game.Start(3);
+        Player first = manager.players[1], second = manager.players[2];
+        Game.Give(first, Game.Lot(6));
+        Game.Give(first, Game.Lot(7));
+        Game.Give(first, Game.Lot(9));
+        Game.Give(second, Game.Lot(8));
+        Game.Give(second, Game.Lot(10));
+        Game.Give(second, Game.Lot(11));
+
+        HumanPasses(1, 3);
+
+        Assert.Equal(first, Game.Lot(8).GetOwner());
+        Assert.Equal(second, Game.Lot(9).GetOwner());
+        Assert.True(Game.Lot(8)._HouseState > 0);
+        Assert.True(Game.Lot(9)._HouseState > 0);
+    }
+
+    [Theory]
+    [InlineData("OK")]
+    [InlineData("Cancel")]
+    public void AnOfferToTheHumanShowsTheTradePanel(string answer)
+    {
+        var manager = Game.Start(2);
+        var bot = manager.players[1];
+        var human = Game.Human;
+        Game.Give(bot, Game.Lot(6));
+        Game.Give(bot, Game.Lot(7));
+        Game.Give(bot, Game.Lot(9));
+        Game.Give(human, Game.Lot(8));
+        Game.Give(human, Game.Lot(10));
+        Game.Give(human, Game.Lot(11));
+        Game.Dice(1, 3);
+        Host.Click("Throw");
+        Host.Click("Finish");
+        Assert.NotNull(Host.Button("OK"));
+
+        Host.Click(answer);
+
+        bool swapped = answer == "OK";
+        Assert.Equal(swapped ? bot : human, Game.Lot(8).GetOwner());
+        Assert.Equal(swapped ? human : bot, Game.Lot(9).GetOwner());
+        Assert.Equal(0, manager.activePlayerId);
+    }
+}
