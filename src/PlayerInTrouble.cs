@@ -110,11 +110,11 @@ public class PlayerInTrouble : MonoBehaviour {
          Manager1.Instance.players.Remove(GetComponent<Player>());
 
 
-        // After removal the active index is clamped to the last slot; for example, with 3 players
-        // left it becomes at most 2.
-        if(Manager1.Instance.activePlayerId >= Manager1.Instance.players.Count - 1)
+        // After removal the active index already points at the next player; past the last slot it
+        // wraps to 0.
+        if(Manager1.Instance.activePlayerId >= Manager1.Instance.players.Count)
         {
-            Manager1.Instance.activePlayerId = Manager1.Instance.players.Count - 1;
+            Manager1.Instance.activePlayerId = 0;
         }
         
 
