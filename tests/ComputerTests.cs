@@ -41,23 +41,24 @@ public class ComputerTests
     }
 
     [Fact]
-    public void AComputerPlayerInDebtMortgagesAndWhenRichUnmortgages()
+    public void AComputerPlayerInDebtMortgagesLotsOutsideWholeSetsFirstAndWhenRichUnmortgages()
     {
         var manager = Game.Start(2);
         var bot = manager.players[1];
         Game.Give(Game.Human, Game.Lot(3));
+        Game.Give(bot, Game.Lot(1));
+        Game.Give(bot, Game.Lot(2));
         Game.Give(bot, Game.Lot(4));
-        Game.Give(bot, Game.Lot(22));
         bot.SetMoney(2);
 
         HumanPasses(2, 4);
 
         Assert.True(Game.Lot(4)._IsMortaged);
-        Assert.False(Game.Lot(22)._IsMortaged);
+        Assert.False(Game.Lot(1)._IsMortaged);
         Assert.Equal(2 - 6 + 50, bot._Money);
         Assert.Equal(2000 - 100 + 6, Game.Human._Money);
 
-        bot.SetMoney(1000);
+        bot.SetMoney(2000);
         Game.Dice(2, 4);
         Host.Click("Throw");
         Host.Click("Finish");

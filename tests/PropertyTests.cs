@@ -142,7 +142,7 @@ public class PropertyTests
         Assert.False(Host.Click("Square 1"));
         Assert.True(Host.Click("Square 3"));
         Assert.Contains("Houses : 2", Host.Show());
-        Assert.Contains("Houses(Clone)", Host.Look("Square 1"));
+        Assert.Equal(1, LitHouses(1));
 
         for (int i = 0; i < 4; i++)
         {
@@ -152,6 +152,7 @@ public class PropertyTests
         Assert.Contains("Hotels : 2", Host.Show());
         Assert.Contains("Houses : 0", Host.Show());
         Assert.Contains("Hotel(Clone)", Host.Look("Square 1"));
+        Assert.Equal(0, LitHouses(1));
 
         Host.Click("Sell");
         Assert.True(Host.Click("Square 1"));
@@ -159,5 +160,43 @@ public class PropertyTests
         Assert.Contains("Hotels : 1", Host.Show());
         Assert.Contains("Houses : 4", Host.Show());
         Assert.Equal(160, Game.Lot(1).GetPrice());
+        Assert.Equal(4, LitHouses(1));
+        Assert.DoesNotContain("Hotel(Clone)", Host.Look("Square 1"));
+    }
+
+    static int LitHouses(int square) => Host.Look("Square " + square).Split("House ").Length - 1
+        - (Host.Look("Square " + square).Split("#00000000").Length - 1);
+
+    [Fact]
+    public void AHouseNeedsMoreMoneyThanItsPrice()
+    {
+        Game.Start();
+        var human = Game.Human;
+        Game.Give(human, Game.Lot(1));
+        Game.Give(human, Game.Lot(2));
+        human.SetMoney(50);
+
+        human.GetComponent<ComplexChecker>().BuildHouseForHuman(Game.Lot(1));
+
+        Assert.Equal(0, Game.Lot(1)._HouseState);
+        Assert.Equal(50, human._Money);
+    }
+
+    [Fact]
+    public void LosingALotBreaksTheSet()
+    {
+        var manager = Game.Start();
+        var owner = manager.players[1];
+        Game.Give(owner, Game.Lot(3));
+        Game.Give(owner, Game.Lot(4));
+        Game.Give(owner, Game.Lot(5));
+        var checker = owner.GetComponent<ComplexChecker>();
+        Assert.Single(checker.listComplexBuildHouse);
+
+        owner.RemoveProperty(Game.Lot(5));
+
+        Assert.Empty(checker.listComplexBuildHouse);
+        Assert.Equal(6, Game.Lot(3).GetPrice());
+        Assert.False(Game.Lot(3)._allowBuildHouse);
     }
 }
