@@ -69,7 +69,10 @@ public static class Host
         return string.Join(" ", parts);
     }
 
-    /// <summary>The texts of active objects, a line per parent, then the buttons that can be clicked.</summary>
+    /// <summary>
+    /// The texts of active objects, a line per parent, then the buttons that can be clicked, by label
+    /// where they have one.
+    /// </summary>
     public static string Show()
     {
         var screen = new StringBuilder();
@@ -82,7 +85,7 @@ public static class Host
             screen.AppendLine(go.name + mark + ": " + string.Join(" | ", items.Select(d => d.o == go || d.Item2.StartsWith(d.o.name) ? d.Item2 : d.o.name + " " + d.Item2)));
         }
         var buttons = Screen().Where(o => o.GetComponent<Button>() is Button b && b.interactable && (!IsSquare(o) || !GameState.IsNormal));
-        screen.AppendLine("Buttons: " + string.Join(", ", buttons.Select(o => o.name)));
+        screen.AppendLine("Buttons: " + string.Join(", ", buttons.Select(o => Children(o).Select(c => c.GetComponent<Text>()?.text).FirstOrDefault() ?? o.name)));
         return screen.ToString();
     }
 
