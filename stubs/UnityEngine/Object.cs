@@ -33,7 +33,6 @@ namespace UnityEngine
         public static void Destroy(Object o)
         {
             if (o is GameObject go) Engine.pendingDestroy.Add(go);
-            else if (o is Component c) Engine.pendingDestroy.Add(c.gameObject);
         }
 
         public static void DestroyImmediate(Object o)
