@@ -173,8 +173,6 @@ public static class Scenes
                 deckButton.buttonId = lot;
                 button.onClick.AddListener(() => deckButton.OnButtonPressed(deckButton.buttonId));
                 p = property;
-                p._SellPrice = l[1];
-                p._MortagePrice = l[8];
             }
             else if (station >= 0)
             {
@@ -187,8 +185,6 @@ public static class Scenes
                 deckButton.buttonId = station;
                 button.onClick.AddListener(() => deckButton.OnButtonPressed(deckButton.buttonId));
                 p = s;
-                p._SellPrice = 200;
-                p._MortagePrice = 100;
             }
             else
             {
@@ -201,9 +197,9 @@ public static class Scenes
                 deckButton.buttonId = utility;
                 button.onClick.AddListener(() => deckButton.OnButtonPressed(deckButton.buttonId));
                 p = u;
-                p._SellPrice = 150;
-                p._MortagePrice = 75;
             }
+            p._SellPrice = lot >= 0 ? Lots[lot][1] : station >= 0 ? 200 : 150;
+            p._MortagePrice = lot >= 0 ? Lots[lot][8] : p._SellPrice / 2;
             p._Owner = manager1.bank;
             p.connectedDeck = deckScript;
         }
