@@ -164,8 +164,11 @@ public class PropertyTests
         Assert.DoesNotContain("Hotel(Clone)", Host.Look("Square 1"));
     }
 
-    static int LitHouses(int square) => Host.Look("Square " + square).Split("House ").Length - 1
-        - (Host.Look("Square " + square).Split("#00000000").Length - 1);
+    static int LitHouses(int square)
+    {
+        string look = Host.Look("Square " + square);
+        return look.Split("House ").Length - look.Split("#00000000").Length;
+    }
 
     [Fact]
     public void AHouseNeedsMoreMoneyThanItsPrice()
