@@ -267,7 +267,7 @@ public class ComplexChecker : MonoBehaviour {
                 
             }
         }
-        else if (!isAllPropertiesAlreadyHadHouse && minHouseStateTemp >= 1)
+        else if (!isAllPropertiesAlreadyHadHouse && minHouseStateTemp >= 0)
         {
             for (int i = 0; i < complex.Count; i++)
             {
@@ -540,13 +540,13 @@ public class ComplexChecker : MonoBehaviour {
                 j = 0;
             }
 
+            allHaveHotel = complex.All(item => item._HouseState == 5);
+
             complex[j].SellHouse();
 
             CheckHouseStateWhenSellHouse(complex);
 
             yield return new WaitForSeconds(0.5f);
-
-            allHaveHotel = complex.All(item => item._HouseState == 5);
 
 
             if (allHaveHotel)

@@ -86,6 +86,57 @@ public class ComputerTests
     }
 
     [Fact]
+    public void AComputerPlayerInDebtSellsAHouseOfASetSoldDownAndBuiltAgain()
+    {
+        var manager = Game.Start(2);
+        var bot = manager.players[1];
+        var checker = bot.GetComponent<ComplexChecker>();
+        Game.Give(Game.Human, Game.Lot(3));
+        for (int number = 6; number <= 8; number++) Game.Give(bot, Game.Lot(number));
+        for (int number = 6; number <= 8; number++) checker.BuildHouseForHuman(Game.Lot(number));
+        checker.SellHouseForHuman(Game.Lot(6));
+        checker.SellHouseForHuman(Game.Lot(7));
+        checker.BuildHouseForHuman(Game.Lot(6));
+        bot.SetMoney(2);
+
+        HumanPasses(2, 4);
+
+        Assert.Equal(1, Game.Lot(6)._HouseState + Game.Lot(7)._HouseState + Game.Lot(8)._HouseState);
+        Assert.Equal(2 - 6 + 50, bot._Money);
+    }
+
+    [Fact]
+    public void AComputerPlayerThatSoldAndMortgagedAHotelSetLaterSellsItsOtherHotels()
+    {
+        var manager = Game.Start(2);
+        var bot = manager.players[1];
+        var checker = bot.GetComponent<ComplexChecker>();
+        Game.Give(Game.Human, Game.Lot(6));
+        Game.Give(Game.Human, Game.Lot(8));
+        Game.Give(bot, Game.Lot(1));
+        Game.Give(bot, Game.Lot(2));
+        for (int i = 0; i < 10; i++) checker.BuildHouseForHuman(Game.Lot(1 + i % 2));
+        bot.SetMoney(-275);
+
+        // Rent 10 on square 11: the ten houses of set A are sold and both its lots mortgaged.
+        HumanPasses(5, 6);
+        Assert.True(Game.Lot(1)._IsMortaged && Game.Lot(2)._IsMortaged);
+
+        Game.Dice(2, 4);
+        Host.Click("Throw");
+        bot.SetMoney(2000);
+        for (int number = 3; number <= 5; number++) Game.Give(bot, Game.Lot(number));
+        for (int i = 0; i < 15; i++) checker.BuildHouseForHuman(Game.Lot(3 + i % 3));
+        bot.SetMoney(5);
+        // Rent 12 on square 14: one hotel of set B is sold.
+        Game.Dice(1, 2);
+        Host.Click("Finish");
+
+        Assert.Equal(14, Game.Lot(3)._HouseState + Game.Lot(4)._HouseState + Game.Lot(5)._HouseState);
+        Assert.Equal(5 - 12 + 25, bot._Money);
+    }
+
+    [Fact]
     public void ComputerPlayersSwapLotsThatCompleteTheirSets()
     {
         var manager = Game.Start(3);
