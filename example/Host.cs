@@ -9,10 +9,17 @@ using UnityEngine.UI;
 
 public static class Host
 {
+    /// <summary>The lines of objects that showed since the screen last printed, in the order they showed.</summary>
+    static readonly OrderedDictionary<GameObject, string> showed = new OrderedDictionary<GameObject, string>();
+    static HashSet<GameObject> lastFrame = new HashSet<GameObject>();
+
+    static Host() => Engine.FrameEnded += Watch;
+
     /// <summary>Starts the game: the scenes are registered and the menu scene is loaded.</summary>
     public static void Start()
     {
         Engine.Reset();
+        showed.Clear();
         GameState.state = GameState.States.Normal;
         Scenes.Register();
         Application.LoadLevel("Scene0");
@@ -70,20 +77,41 @@ public static class Host
     }
 
     /// <summary>
-    /// The texts of active objects, a line per parent, then the buttons that can be clicked, by label
-    /// where they have one.
+    /// The line of an object with texts on itself or its active children, a line per parent; null for
+    /// a button or an object with no text.
+    /// </summary>
+    static string Line(GameObject go)
+    {
+        var items = new[] { go }.Concat(Children(go).Where(c => c.activeInHierarchy))
+            .Select(o => (o, Describe(o))).Where(d => d.Item2 != "" && (d.o != go || go.transform.parent == null)).ToList();
+        if (items.Count == 0 || go.GetComponent<Button>() != null) return null;
+        string mark = go.GetComponent<Image>() is Image image && image.fillCenter ? " (turn)" : "";
+        return go.name + mark + ": " + string.Join(" | ", items.Select(d => d.o == go || d.Item2.StartsWith(d.o.name) ? d.Item2 : d.o.name + " " + d.Item2));
+    }
+
+    static List<(GameObject go, string line)> Lines() => Screen().Select(go => (go, Line(go))).Where(l => l.Item2 != null).ToList();
+
+    /// <summary>At each frame's end: notes the line of each object that showed since the screen printed.</summary>
+    static void Watch()
+    {
+        var lines = Lines();
+        foreach (var (go, line) in lines)
+            if (!lastFrame.Contains(go) || showed.ContainsKey(go)) showed[go] = line;
+        lastFrame = lines.Select(l => l.go).ToHashSet();
+    }
+
+    /// <summary>
+    /// The lines of objects that showed while the frames ran and are gone, then the texts of active
+    /// objects, then the buttons that can be clicked, by label where they have one.
     /// </summary>
     public static string Show()
     {
         var screen = new StringBuilder();
-        foreach (var go in Screen())
-        {
-            var items = new[] { go }.Concat(Children(go).Where(c => c.activeInHierarchy))
-                .Select(o => (o, Describe(o))).Where(d => d.Item2 != "" && (d.o != go || go.transform.parent == null)).ToList();
-            if (items.Count == 0 || go.GetComponent<Button>() != null) continue;
-            string mark = go.GetComponent<Image>() is Image image && image.fillCenter ? " (turn)" : "";
-            screen.AppendLine(go.name + mark + ": " + string.Join(" | ", items.Select(d => d.o == go || d.Item2.StartsWith(d.o.name) ? d.Item2 : d.o.name + " " + d.Item2)));
-        }
+        var lines = Lines();
+        lastFrame = lines.Select(l => l.go).ToHashSet();
+        foreach (var gone in showed.Where(s => !lastFrame.Contains(s.Key))) screen.AppendLine(gone.Value);
+        showed.Clear();
+        foreach (var (go, line) in lines) screen.AppendLine(line);
         var buttons = Screen().Where(o => o.GetComponent<Button>() is Button b && b.interactable && (!IsSquare(o) || !GameState.IsNormal));
         screen.AppendLine("Buttons: " + string.Join(", ", buttons.Select(o => Children(o).Select(c => c.GetComponent<Text>()?.text).FirstOrDefault() ?? o.name)));
         return screen.ToString();

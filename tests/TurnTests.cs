@@ -43,6 +43,22 @@ public class TurnTests
     }
 
     [Fact]
+    public void TheScreenShowsOnceTheCardsThatCameAndWentWhileTheGameRan()
+    {
+        Game.Start(2, "Alice", 19);
+        Game.Dice(3, 4);
+        Host.Click("Throw");
+
+        Assert.Contains("Card(Clone): Text Bank pays you dividend of $50", Host.Show());
+        Assert.DoesNotContain("Card(Clone)", Host.Show());
+
+        Game.Dice(1, 2);
+        Host.Click("Finish");
+
+        Assert.Contains("Lot card(Clone): Lot 2 | Set A | Price 60", Host.Show());
+    }
+
+    [Fact]
     public void ADoubleThrowsAgainAndTheThirdDoubleGoesToJailWithoutMoving()
     {
         var manager = Game.Start();

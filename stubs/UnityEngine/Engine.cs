@@ -1,7 +1,8 @@
 // A stand-in for the Unity engine's player loop, scene loading, time, input and log, so the game's
 // scripts run here. Its own additions, for the start and the tests only: the frame loop on game
-// time (Engine.Step, Engine.RunUntilIdle), a click on a button, a key held for one frame, and the
-// registry of scene builders (SceneManagement.SceneManager.Register).
+// time (Engine.Step, Engine.RunUntilIdle) with a hook at each frame's end (Engine.FrameEnded), a
+// click on a button, a key held for one frame, and the registry of scene builders
+// (SceneManagement.SceneManager.Register).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,6 +36,9 @@ namespace UnityEngine
         static int activity;
 
         public static bool QuitRequested { get; internal set; }
+
+        /// <summary>Raised at the end of each frame, before its destroys: the start watches the screen with it.</summary>
+        public static event Action FrameEnded;
 
         /// <summary>The root objects, in the order they were made.</summary>
         public static IEnumerable<GameObject> Roots => objects.Where(o => o.transform.parent == null).ToList();
@@ -99,6 +103,7 @@ namespace UnityEngine
             foreach (var b in behaviours)
                 if (b.Live) Send(b, "OnGUI");
             keysDown.Clear();
+            FrameEnded?.Invoke();
             foreach (var go in pendingDestroy.ToList()) go.DestroyNow();
             pendingDestroy.Clear();
             if (pendingLevel != null) LoadNow();
