@@ -94,6 +94,7 @@ public class ComputerTests
         Game.Give(Game.Human, Game.Lot(3));
         for (int number = 6; number <= 8; number++) Game.Give(bot, Game.Lot(number));
         for (int number = 6; number <= 8; number++) checker.BuildHouseForHuman(Game.Lot(number));
+        // Houses 1,1,1 sold down to 0,0,1 and built up to 1,0,1: either lot with a house may be sold.
         checker.SellHouseForHuman(Game.Lot(6));
         checker.SellHouseForHuman(Game.Lot(7));
         checker.BuildHouseForHuman(Game.Lot(6));
