@@ -52,8 +52,8 @@ public class Chance : MonoBehaviour
     /// </summary>
     public void Shuffle() {
         for (int a = 1; a < chanceList.Count; ++a) {
-            // b can be any index, including 0.
-            int b = Random.Range(0, chanceList.Count);
+            // b is drawn from slots 1 to a, so every order of the cards is equally likely.
+            int b = Random.Range(1, a + 1);
             if (b != a) {
                 chanceList[0] = chanceList[a];
                 chanceList[a] = chanceList[b];

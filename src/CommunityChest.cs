@@ -59,10 +59,11 @@ public class CommunityChest : MonoBehaviour {
     /// </summary>
     public void Shuffle()
     {
-        // The loop starts at 1 because slot 0 is the buffer. r can be any index, including 0.
+        // The loop starts at 1 because slot 0 is the buffer. r is drawn from slots 1 to t, so every
+        // order of the cards is equally likely.
         for (int t = 1; t < this.CommunityChestList.Count; t++)
         {
-            int r = Random.Range(0, this.CommunityChestList.Count);
+            int r = Random.Range(1, t + 1);
             if (r != t)
             {
                 // The first swap overwrites the card that started in slot 0 (CC0). After the loop,

@@ -145,6 +145,8 @@ public class PlayerComponentManager : MonoBehaviour {
 
                 player.isOnJail = false;
 
+                sameThrowAmmount = 0;
+
                 gacukScript.MoveGacukGo(diceScript.intDice1 + diceScript.intDice2);
 
 
@@ -249,6 +251,8 @@ public class PlayerComponentManager : MonoBehaviour {
                     Manager1.Instance.SetLatestPropertiesOwnerExecuted(Manager1.Instance.bank);
 
                     player.isOnJail = false;
+
+                    sameThrowAmmount = 0;
 
                     gacukScript.MoveGacukGo(diceScript.intDice1 + diceScript.intDice2);
 

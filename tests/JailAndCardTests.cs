@@ -34,7 +34,8 @@ public class JailAndCardTests
     [Fact]
     public void ADoubleFreesTheHumanAndTheThirdFailedThrowPaysAndMoves()
     {
-        AllInJail();
+        var bot = AllInJail().players[1];
+        bot.SetMoney(69);
         Game.Dice(1, 3);
         for (int i = 0; i < 2; i++)
         {
@@ -45,10 +46,17 @@ public class JailAndCardTests
 
         Host.Click("Throw");
 
-        // The computer players paid to leave at once and one bought lot 8, on square 14.
+        // The other computer player paid to leave at once and bought lot 8, on square 14.
         Assert.False(Game.Human.isOnJail);
         Assert.Equal(14, Game.Square(Game.Human));
         Assert.Equal(2000 - 50 - 12, Game.Human._Money);
+        // Released, a first double moves the human and the computer player is released the same way.
+        Host.Click("Finish");
+        Assert.False(bot.isOnJail);
+        Assert.Equal(0, bot.GetComponent<PlayerComponentManager>().sameThrowAmmount);
+        Game.Dice(2, 2);
+        Host.Click("Throw");
+        Assert.Equal(18, Game.Square(Game.Human));
 
         AllInJail();
         Game.Dice(2, 2);
@@ -59,11 +67,11 @@ public class JailAndCardTests
     }
 
     [Theory]
-    [InlineData(19, 3, 4, 7, 50, false)]    // chance: bank pays a dividend of $50
-    [InlineData(13, 8, 9, 17, -100, false)] // community chest: hospital fees of $100
-    [InlineData(36, 3, 4, 4, 0, false)]     // chance: go back 3 spaces
-    [InlineData(1, 3, 4, 10, 0, false)]     // chance: go to jail
-    [InlineData(10, 3, 4, 7, -50, true)]    // chance: repairs, $25 a house
+    [InlineData(13, 3, 4, 7, 50, false)]    // chance: bank pays a dividend of $50
+    [InlineData(35, 8, 9, 17, -100, false)] // community chest: hospital fees of $100
+    [InlineData(45, 3, 4, 4, 0, false)]     // chance: go back 3 spaces
+    [InlineData(9, 3, 4, 10, 0, false)]     // chance: go to jail
+    [InlineData(553, 3, 4, 7, -50, true)]   // chance: repairs, $25 a house
     public void ADrawnCardTakesEffectAndTheTurnPasses(int seed, int a, int b, int square, int money, bool houses)
     {
         Game.Start(2, "Alice", seed);
@@ -88,7 +96,7 @@ public class JailAndCardTests
     [Fact]
     public void TheNearestRailroadIsFoundForwardAcrossStart()
     {
-        Game.Start(2, "Alice", 11);
+        Game.Start(2, "Alice", 7);
         Game.Dice(17, 19);
 
         Host.Click("Throw");

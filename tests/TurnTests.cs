@@ -45,7 +45,7 @@ public class TurnTests
     [Fact]
     public void TheScreenShowsOnceTheCardsThatCameAndWentWhileTheGameRan()
     {
-        Game.Start(2, "Alice", 19);
+        Game.Start(2, "Alice", 13);
         Game.Dice(3, 4);
         Host.Click("Throw");
 
