@@ -168,9 +168,11 @@ public class Manager1 : MonoBehaviour
 
     /// <summary>
     /// Player.Update then enables the player's scripts, and PlayerComponentManager starts its turn.
+    /// The turn starts with the bank as the creditor, so a debt from another turn goes to the bank.
     /// </summary>
     public void ActivateCurrentPlayer()
     {
+        latestPropertiesOwnerExecuted = bank;
         players[activePlayerId].isActive = true;
     }
 

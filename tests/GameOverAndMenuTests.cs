@@ -30,6 +30,32 @@ public class GameOverAndMenuTests
     }
 
     [Fact]
+    public void AComputerPlayerBankruptFromACardDebtGivesItsLotsToTheBank()
+    {
+        var manager = Game.Start(3, "Alice", 67);
+        Player bankrupt = manager.players[1], other = manager.players[2];
+        Game.Give(bankrupt, Game.Lot(3));
+        bankrupt.MortageProperty(Game.Lot(3));
+        bankrupt.SetMoney(30);
+        Game.Dice(1, 3);
+        Host.Click("Throw");
+        // The other computer player stops on the mortgaged lot and owes its owner nothing.
+        Game.Dice(2, 4);
+        Host.Click("Finish");
+        // Square 17: collect $50 from every player.
+        Game.Dice(6, 7);
+        Host.Click("Throw");
+        Assert.Equal(-20, bankrupt._Money);
+
+        Game.Dice(1, 3);
+        Host.Click("Finish");
+
+        Assert.Equal(new[] { Game.Human, other }, manager.players);
+        Assert.Equal(manager.bank, Game.Lot(3).GetOwner());
+        Assert.NotNull(Host.Button("Throw"));
+    }
+
+    [Fact]
     public void TheLastPlayerLeftWinsAndTheWinnerPanelBringsTheMenuBack()
     {
         var manager = Game.Start(2);
