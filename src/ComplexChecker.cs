@@ -161,10 +161,10 @@ public class ComplexChecker : MonoBehaviour {
         // The set is level when every lot stands at the highest cap. Example: caps 2 and houses
         // 2,2,2 is level, so caps rise to 3. Caps 3 and houses 3,2,2 is not level, so floors
         // become 2; the two lots at 2 may build and only the lot at 3 may sell.
-        bool isAllPropertiesAlreadyHadHouse = complex.All(item => item._HouseState == maxHouseStateTemp);
+        bool isLevel = complex.All(item => item._HouseState == maxHouseStateTemp);
 
         // Caps never rise past 5, so once every lot is at 5 the set can no longer build.
-        if (isAllPropertiesAlreadyHadHouse && maxHouseStateTemp < 5)
+        if (isLevel && maxHouseStateTemp < 5)
         {
             for (int i = 0; i < complex.Count; i++)
             {
@@ -178,7 +178,7 @@ public class ComplexChecker : MonoBehaviour {
                 
             }
         }
-        else if(!isAllPropertiesAlreadyHadHouse && maxHouseStateTemp >= 1)
+        else if(!isLevel && maxHouseStateTemp >= 1)
         {
             for (int i = 0; i < complex.Count; i++)
             {
@@ -252,9 +252,9 @@ public class ComplexChecker : MonoBehaviour {
             }
         }
 
-        bool isAllPropertiesAlreadyHadHouse = complex.All(item => item._HouseState == minHouseStateTemp );
+        bool isLevel = complex.All(item => item._HouseState == minHouseStateTemp );
 
-        if (isAllPropertiesAlreadyHadHouse && minHouseStateTemp >= 0)
+        if (isLevel && minHouseStateTemp >= 0)
         {
             for (int i = 0; i < complex.Count; i++)
             {
@@ -267,7 +267,7 @@ public class ComplexChecker : MonoBehaviour {
                 
             }
         }
-        else if (!isAllPropertiesAlreadyHadHouse && minHouseStateTemp >= 0)
+        else if (!isLevel && minHouseStateTemp >= 0)
         {
             for (int i = 0; i < complex.Count; i++)
             {
@@ -337,9 +337,7 @@ public class ComplexChecker : MonoBehaviour {
             }
         }
 
-        bool complexUmumFinished = false;
-
-        if (complex.Count > 0 && !complexUmumFinished && p._BuildHousePrice < player._Money)
+        if (complex.Count > 0 && p._BuildHousePrice < player._Money)
         {       
             p.BuildHouse();
 
@@ -347,7 +345,7 @@ public class ComplexChecker : MonoBehaviour {
             {
                 for (int j = 0; j < complex.Count; j++)
                 {
-                    if (!complex[j].GetOwner().propertiesHaveHouse.Contains(complex[j]).ToString().Equals("True"))
+                    if (!complex[j].GetOwner().propertiesHaveHouse.Contains(complex[j]))
                     {
                         complex[j].GetOwner().AddPropertiesHaveHouse(complex[j]);
                     }
@@ -360,9 +358,9 @@ public class ComplexChecker : MonoBehaviour {
 
             // A set with every lot at 5 moves to listComplexAllHotel, so the build loops skip it
             // and selling finds it there.
-            complexUmumFinished = complex.All(item => item._HouseState == 5);
+            bool allHaveHotel = complex.All(item => item._HouseState == 5);
 
-            if(complexUmumFinished)
+            if(allHaveHotel)
             {
                 listComplexBuildHouse.Remove(complex);
                 listComplexAllHotel.Add(complex);
@@ -406,7 +404,7 @@ public class ComplexChecker : MonoBehaviour {
             {
                 for (int i = 0; i < complex.Count; i++)
                 {
-                    if (!complex[i].GetOwner().propertiesHaveHouse.Contains(complex[i]).ToString().Equals("True"))
+                    if (!complex[i].GetOwner().propertiesHaveHouse.Contains(complex[i]))
                     {
                         complex[i].GetOwner().AddPropertiesHaveHouse(complex[i]);
                     }
@@ -483,13 +481,11 @@ public class ComplexChecker : MonoBehaviour {
             }
         }
 
-        bool complexUmumFinished = false;
-
-        complexUmumFinished = complex.All(item => item._HouseState == 5);
+        bool allHaveHotel = complex.All(item => item._HouseState == 5);
 
         // A set with every lot at 5 goes back to the build list before the sale, because
         // afterwards at least one lot can build again.
-        if (complexUmumFinished)
+        if (allHaveHotel)
         {
             listComplexBuildHouse.Add(complex);
             listComplexAllHotel.Remove(complex);
@@ -506,7 +502,7 @@ public class ComplexChecker : MonoBehaviour {
         {
             for (int j = 0; j < complex.Count; j++)
             {
-                if (complex[j].GetOwner().propertiesHaveHouse.Contains(complex[j]).ToString().Equals("True"))
+                if (complex[j].GetOwner().propertiesHaveHouse.Contains(complex[j]))
                 {
                     complex[j].GetOwner().RemovePropertiesHaveHouse(complex[j]);
                 }
@@ -563,7 +559,7 @@ public class ComplexChecker : MonoBehaviour {
             {
                 for (int i = 0; i < complex.Count; i++)
                 {
-                    if (complex[i].GetOwner().propertiesHaveHouse.Contains(complex[i]).ToString().Equals("True"))
+                    if (complex[i].GetOwner().propertiesHaveHouse.Contains(complex[i]))
                     {
                         complex[i].GetOwner().RemovePropertiesHaveHouse(complex[i]);
                     }
