@@ -103,7 +103,7 @@ public class CommunityChest : MonoBehaviour {
 
     IEnumerator CC1()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -117,7 +117,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC2()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -134,7 +134,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC3()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -149,7 +149,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC4()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -164,7 +164,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC5()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -179,7 +179,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC6()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -194,7 +194,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC7()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -209,7 +209,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC8()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -224,7 +224,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC9()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -239,7 +239,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC10()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -254,7 +254,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC11()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -269,7 +269,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC12()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -287,7 +287,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC13()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -303,7 +303,7 @@ public class CommunityChest : MonoBehaviour {
     }
     IEnumerator CC14()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -323,7 +323,7 @@ public class CommunityChest : MonoBehaviour {
     /// </summary>
     IEnumerator CC15()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
@@ -352,7 +352,7 @@ public class CommunityChest : MonoBehaviour {
     /// </summary>
     IEnumerator CC16()
     {
-        GameObject go = (GameObject)Instantiate(this.popUpObject);
+        GameObject go = Instantiate(this.popUpObject);
         go.transform.SetParent(canvas.transform, false);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;

@@ -138,19 +138,19 @@ public class DeckScript : MonoBehaviour {
 
     private void InstatiateOwnerSlot()
     {
-        this.ownerSlotGo = (GameObject)Instantiate(this.ownerSlot);
+        this.ownerSlotGo = Instantiate(this.ownerSlot);
         this.ownerSlotGo.transform.SetParent(this.gameObject.transform, false);
         this.ownerSlotGo.transform.localScale = Vector3.one;
     }
     private void InstatiateHouseSlot()
     {
-        this.houseSlotGo = (GameObject)Instantiate(this.houseSlot);
+        this.houseSlotGo = Instantiate(this.houseSlot);
         this.houseSlotGo.transform.SetParent(this.gameObject.transform, false);
         this.houseSlotGo.transform.localScale = Vector3.one;
     }
     private void InstatiateHotelSlot()
     {
-        this.hotelSlotGo = (GameObject)Instantiate(this.hotelSlot);
+        this.hotelSlotGo = Instantiate(this.hotelSlot);
         this.hotelSlotGo.transform.SetParent(this.gameObject.transform, false);
         this.hotelSlotGo.transform.localScale = Vector3.one;
     }

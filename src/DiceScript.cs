@@ -42,7 +42,7 @@ public class DiceScript : MonoBehaviour {
         if (diceGo != null) {
             Destroy(diceGo.gameObject);
         }
-        diceGo = (GameObject)Instantiate(dice);
+        diceGo = Instantiate(dice);
         diceGo.name = "dice";
             diceGo.GetComponent<DiceController>().SetNumber(intDice1, intDice2);
             diceGo.transform.SetParent(canvas.transform, false);

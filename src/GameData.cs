@@ -6,7 +6,6 @@ public class GameData : MonoBehaviour
     public Texture2D beginStateSplash;
     public Texture2D lostStateSplash;
     public Texture2D wonStateSplash;
-    [HideInInspector]
 
 	void Start () {
 	

@@ -116,7 +116,7 @@ public class Player : Hand
         // Removal is skipped when the seller is the bank.
         if (seller != Manager1.Instance.bank)
         {
-            seller.RemoveProperty(p);;
+            seller.RemoveProperty(p);
         }
 
         Debug.Log(buyer._Name + " buy " + p._Name + " from " + seller._Name + " $" + p._SellPrice);

@@ -45,7 +45,7 @@ public class Trade : MonoBehaviour {
                         if (targets[i].GetComplex() != targets[i].GetOwner().GetComponent<Trade>().targets[j].GetComplex()) {
                             for (int k = 0; k < weOvers.Count; k++) {
                                 if (targets[i].GetOwner().GetComponent<Trade>().targets[j].GetComplex() == weOvers[k].GetComplex()) {
-                                    AskTrade(targets[i].GetOwner(), ((targets[i].GetOwner().GetComponent<Trade>()).targets[j]), targets[i]);
+                                    AskTrade(targets[i].GetOwner(), targets[i].GetOwner().GetComponent<Trade>().targets[j], targets[i]);
                                     // Return so only one trade runs and the turn is not passed
                                     // twice.
                                     return;
