@@ -38,7 +38,7 @@ public class DeckScript : MonoBehaviour {
         if (p != Manager1.Instance.bank) {
             if (ownerSlotGo == null)
             {
-                InstatiateOwnerSlot();
+                InstantiateOwnerSlot();
             }
             this.ownerSlotGo.GetComponent<OwnerSlot>().SetColor(p);
         }
@@ -71,7 +71,7 @@ public class DeckScript : MonoBehaviour {
             if (this.houseSlotGo == null)
             {
                 // A new slot lights only its first image, and the rest are made transparent.
-                InstatiateHouseSlot();
+                InstantiateHouseSlot();
                 for (int i = 0; i < this.houseSlotGo.GetComponent<HouseSlot>().houseSlotImages.Length; i++)
                 {
                     if (i >= 1)
@@ -99,7 +99,7 @@ public class DeckScript : MonoBehaviour {
             {
                 Destroy(this.houseSlotGo.gameObject);
             }
-            InstatiateHotelSlot();
+            InstantiateHotelSlot();
             this.houseCount++;
         }
     }
@@ -116,7 +116,7 @@ public class DeckScript : MonoBehaviour {
             {
                 Destroy(this.hotelSlotGo.gameObject);
             }
-            InstatiateHouseSlot();
+            InstantiateHouseSlot();
             for (int i = 0; i < this.houseSlotGo.GetComponent<HouseSlot>().houseSlotImages.Length; i++)
             {
                 this.houseSlotGo.GetComponent<HouseSlot>().houseSlotImages[i].color = greenColor;
@@ -136,19 +136,19 @@ public class DeckScript : MonoBehaviour {
         }
     }
 
-    private void InstatiateOwnerSlot()
+    private void InstantiateOwnerSlot()
     {
         this.ownerSlotGo = Instantiate(this.ownerSlot);
         this.ownerSlotGo.transform.SetParent(this.gameObject.transform, false);
         this.ownerSlotGo.transform.localScale = Vector3.one;
     }
-    private void InstatiateHouseSlot()
+    private void InstantiateHouseSlot()
     {
         this.houseSlotGo = Instantiate(this.houseSlot);
         this.houseSlotGo.transform.SetParent(this.gameObject.transform, false);
         this.houseSlotGo.transform.localScale = Vector3.one;
     }
-    private void InstatiateHotelSlot()
+    private void InstantiateHotelSlot()
     {
         this.hotelSlotGo = Instantiate(this.hotelSlot);
         this.hotelSlotGo.transform.SetParent(this.gameObject.transform, false);

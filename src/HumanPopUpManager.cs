@@ -6,7 +6,7 @@ public class HumanPopUpManager : MonoBehaviour
 
     GameObject humanFinishPopUpGo;
 
-    public void InstatitateHumanFinishPopUp()
+    public void InstantiateHumanFinishPopUp()
     {
         // Only one pop-up exists at a time; repeat calls are ignored while it is alive.
         if(humanFinishPopUpGo == null)

@@ -144,7 +144,7 @@ public class Manager1 : MonoBehaviour
 
         if (activePlayerId == 0 && !player._isFinish)
         {
-            GetComponent<HumanPopUpManager>().InstatitateHumanFinishPopUp();
+            GetComponent<HumanPopUpManager>().InstantiateHumanFinishPopUp();
             return;
         }
 

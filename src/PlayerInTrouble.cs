@@ -54,7 +54,7 @@ public class PlayerInTrouble : MonoBehaviour {
 
         player.isPlayerGotDoubleDice = false;
 
-        topPanelGo.GetComponent<ShowNameMoney>().OnBancktuprtState();
+        topPanelGo.GetComponent<ShowNameMoney>().OnBankruptState();
 
         if(player.mortagedProperties.Count >= 1)
         {

@@ -19,7 +19,7 @@ public class ShowNameMoney : MonoBehaviour {
     /// <summary>
     /// Money shows as "$0" and the bar turns grey.
     /// </summary>
-    public void OnBancktuprtState() {
+    public void OnBankruptState() {
         _Money.text = "$0";
         // Each call adds the suffix again.
         _Name.text += " (Bankrupt)";

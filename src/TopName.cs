@@ -37,7 +37,7 @@ public class TopName : MonoBehaviour {
         }
     }
 
-    public void OnBangkruptState() {
+    public void OnBankruptState() {
         topImage.fillCenter = true;
     }
 
