@@ -591,7 +591,7 @@ public class ComplexChecker : MonoBehaviour {
             {
                 if (player.ownedProperties.Count > 0)
                 {
-                    GetComponent<PlayerInTrouble>().MorategeProperties();
+                    GetComponent<PlayerInTrouble>().MortageProperties();
                 }
                 else if(listComplexAllHotel.Count > 0)
                 {
@@ -611,7 +611,7 @@ public class ComplexChecker : MonoBehaviour {
 
                 // With money at 0 or more, the owner of the lot Manager1 last processed receives
                 // that lot's GetPrice, and the turn may then pass on.
-                Manager1.Instance.GetLatestPropertiesOwnerExecuted().AddMoney(Manager1.Instance.GetLatesPropertiesExecuted().GetPrice());
+                Manager1.Instance.GetLatestPropertiesOwnerExecuted().AddMoney(Manager1.Instance.GetLatestPropertiesExecuted().GetPrice());
 
                 Manager1.Instance.SetNextPlayerIfRoutinesFinished();
             }

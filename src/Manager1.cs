@@ -23,7 +23,7 @@ public class Manager1 : MonoBehaviour
     public GameObject playerPrefab;
     public GameObject winnerPanel;
 
-    private BaseProperty latesPropertiesExecuted;
+    private BaseProperty latestPropertiesExecuted;
     private Hand latestPropertiesOwnerExecuted;
 
     /// <summary>
@@ -95,14 +95,14 @@ public class Manager1 : MonoBehaviour
         players[activePlayerId].AddMoney(200);
     }
 
-    public void SetLatesPropertiesExecuted(BaseProperty p)
+    public void SetLatestPropertiesExecuted(BaseProperty p)
     {
-        latesPropertiesExecuted = p;
+        latestPropertiesExecuted = p;
     }
 
-    public BaseProperty GetLatesPropertiesExecuted()
+    public BaseProperty GetLatestPropertiesExecuted()
     {
-        return latesPropertiesExecuted;
+        return latestPropertiesExecuted;
     }
 
     /// <summary>

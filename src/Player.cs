@@ -81,7 +81,7 @@ public class Player : Hand
             // With $30 and rent of $50, the payer ends at -20 and the owner gets nothing.
             TakeMoney(p.GetPrice());
             if (_Money >= 0) { p.GetOwner().AddMoney(p.GetPrice()); }
-            Manager1.Instance.SetLatesPropertiesExecuted(p);
+            Manager1.Instance.SetLatestPropertiesExecuted(p);
             Manager1.Instance.SetLatestPropertiesOwnerExecuted(p.GetOwner());
             Debug.Log(_Name + " pay $" + p.GetPrice() + " to " + p.GetOwner()._Name);
 

@@ -22,7 +22,7 @@ public class PlayerInTrouble : MonoBehaviour {
             if(player.ownedProperties.Count > 0 || player.propertiesHaveHouse.Count > 0)
             {
              
-                MorategeProperties();
+                MortageProperties();
                 
             }
             else
@@ -34,7 +34,7 @@ public class PlayerInTrouble : MonoBehaviour {
         else if(player.mortagedProperties.Count >= 1 && player._Money > 400)
         {
 
-            UnMorategeProperties();
+            UnMortageProperties();
         }
         else
         {
@@ -135,7 +135,7 @@ public class PlayerInTrouble : MonoBehaviour {
 
     }
 
-    public void MorategeProperties()
+    public void MortageProperties()
     {
         StartCoroutine(CoroMortage());
     }
@@ -213,7 +213,7 @@ public class PlayerInTrouble : MonoBehaviour {
                 {
                     // Once the debt is covered, the creditor receives the rent of the property
                     // last landed on.
-                    Manager1.Instance.GetLatestPropertiesOwnerExecuted().AddMoney(Manager1.Instance.GetLatesPropertiesExecuted().GetPrice());
+                    Manager1.Instance.GetLatestPropertiesOwnerExecuted().AddMoney(Manager1.Instance.GetLatestPropertiesExecuted().GetPrice());
                 }
 
              
@@ -227,7 +227,7 @@ public class PlayerInTrouble : MonoBehaviour {
     }
 
 
-    private void UnMorategeProperties()
+    private void UnMortageProperties()
     {
         StartCoroutine(CoroUnMortage());
     }
@@ -237,11 +237,11 @@ public class PlayerInTrouble : MonoBehaviour {
 
         int i = 0;
 
-        int intOMortagesProperties = player.mortagedProperties.Count;
+        int intMortagedProperties = player.mortagedProperties.Count;
 
         // Stops once money falls to 100 or less, or after one pass per property that was mortgaged
         // at the start.
-        while(player._Money > 100 && i < intOMortagesProperties)
+        while(player._Money > 100 && i < intMortagedProperties)
          {
             if(player.mortagedProperties.Count > 0)
             {
