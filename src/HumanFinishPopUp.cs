@@ -9,7 +9,7 @@ public class HumanFinishPopUp : MonoBehaviour
 
     public Text finishOrBanckrupt;
 
-    DelegateButton delagateteButton;
+    DelegateButton delegateButton;
 
     delegate void DelegateButton();
 
@@ -32,13 +32,13 @@ public class HumanFinishPopUp : MonoBehaviour
         // Zero money counts as bankrupt, not finished.
         if(Manager1.Instance.players[0]._Money > 0)
         {
-            delagateteButton = OnButtonFinishPressed;
-            delagateteButton();
+            delegateButton = OnButtonFinishPressed;
+            delegateButton();
         }
         else
         {
-            delagateteButton = OnButtonBankruptPressed;
-            delagateteButton();
+            delegateButton = OnButtonBankruptPressed;
+            delegateButton();
         }
     }
 

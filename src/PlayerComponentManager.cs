@@ -14,7 +14,7 @@ public class PlayerComponentManager : MonoBehaviour {
     private Player player;
 
     public GameObject playerThrowDicePopUp;
-    private GameObject playerThworDicePopUpG0;
+    private GameObject playerThrowDicePopUpGo;
     public GameObject playerThrowDicePopUpOnJail;
     private GameObject playerThrowDicePopUpOnJailGo;
     private Button[] topButtons;
@@ -98,14 +98,14 @@ public class PlayerComponentManager : MonoBehaviour {
             DoRoutine();
 
         }
-        else if(playerThworDicePopUpG0 == null && player.isOnJail == false && GetComponent<Player>().isPlayerGotDoubleDice == false)
+        else if(playerThrowDicePopUpGo == null && player.isOnJail == false && GetComponent<Player>().isPlayerGotDoubleDice == false)
         {
-            playerThworDicePopUpG0 = Instantiate(playerThrowDicePopUp);
+            playerThrowDicePopUpGo = Instantiate(playerThrowDicePopUp);
 
-            playerThworDicePopUpG0.transform.SetParent(Manager1.Instance.GetComponent<ParentGameObject>().canvas.transform);
-            playerThworDicePopUpG0.transform.localScale = Vector3.one;
-            playerThworDicePopUpG0.transform.localPosition = Vector3.zero;
-            playerThworDicePopUpG0.GetComponent<HumanThrowDice>().Intialize(diceScript, this);
+            playerThrowDicePopUpGo.transform.SetParent(Manager1.Instance.GetComponent<ParentGameObject>().canvas.transform);
+            playerThrowDicePopUpGo.transform.localScale = Vector3.one;
+            playerThrowDicePopUpGo.transform.localPosition = Vector3.zero;
+            playerThrowDicePopUpGo.GetComponent<HumanThrowDice>().Intialize(diceScript, this);
 
         }
         else if(playerThrowDicePopUpOnJailGo == null)
