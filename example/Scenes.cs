@@ -138,7 +138,7 @@ public static class Scenes
         properties.properties = new Property[Lots.Length];
         properties.stations = new Station[StationSquares.Length];
         properties.utilities = new Utility[UtilitySquares.Length];
-        for (int square = 0; square < 40; square++)
+        for (int square = 0; square < deckManager.decks.Length; square++)
         {
             var deck = Make("Square " + square, board);
             deckManager.decks[square] = deck;

@@ -105,7 +105,7 @@ public class GacukScript : MonoBehaviour
         // Square 10 is used as jail; the token is placed there directly, so start is never crossed
         // and nothing is paid.
         targetParentId = 10;
-        gacukGo.transform.SetParent(decks[10].transform, false);
+        gacukGo.transform.SetParent(decks[targetParentId].transform, false);
         gacukGo.transform.localScale = Vector3.one;
         gacukGo.transform.localPosition = Vector3.zero;
         Manager1.Instance.players[Manager1.Instance.activePlayerId].isOnJail = true;
@@ -141,7 +141,7 @@ public class GacukScript : MonoBehaviour
         yield return new WaitForSeconds(0.8f);
 
         targetParentId = 10;
-        gacukGo.transform.SetParent(decks[10].transform, false);
+        gacukGo.transform.SetParent(decks[targetParentId].transform, false);
         gacukGo.transform.localScale = Vector3.one;
         gacukGo.transform.localPosition = Vector3.zero;
         Manager1.Instance.players[Manager1.Instance.activePlayerId].isOnJail = true;
@@ -224,9 +224,9 @@ public class GacukScript : MonoBehaviour
         StartCoroutine(CoroGacukGoMoveBackward(distance));
     }
 
-    IEnumerator CoroGacukGoMoveBackward(int distace)
+    IEnumerator CoroGacukGoMoveBackward(int distance)
     {
-        for(int i=0; i<distace; i++)
+        for(int i=0; i<distance; i++)
         {
             yield return new WaitForSeconds(0.2f);
 
