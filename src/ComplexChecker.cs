@@ -42,7 +42,8 @@ public class ComplexChecker : MonoBehaviour {
     public List<List<Property>> listComplexAllHotel;
 
     /// <summary>
-    /// Counts build or sell coroutines that have ended since the last reset.
+    /// Counts build or sell coroutines that have ended since the last reset; complexNeedToFinish
+    /// is how many the current pass started.
     /// </summary>
     private int complexFinished;
     private int complexNeedToFinish;
@@ -96,6 +97,7 @@ public class ComplexChecker : MonoBehaviour {
         // The counter is reset so the coroutines started below are counted from zero; the last one
         // to finish triggers the next step.
         complexFinished = 0;
+        complexNeedToFinish = listComplexBuildHouse.Count;
 
         // Each coroutine started here runs to its first wait before the loop continues, and the
         // lists change only after that wait, so the loop's indices stay valid.
@@ -117,12 +119,13 @@ public class ComplexChecker : MonoBehaviour {
     }
 
     /// <summary>
-    /// Starts a sell coroutine for every set that has all lots at 5. Their finish count is compared
-    /// with the buildable list, the same way as in the house-selling pass.
+    /// Starts a sell coroutine for every set that has all lots at 5; the last of them to finish
+    /// decides the next step, the same way as in the house-selling pass.
     /// </summary>
     public void SellHotels()
     {
         complexFinished = 0;
+        complexNeedToFinish = listComplexAllHotel.Count;
 
         for (int i = 0; i < listComplexAllHotel.Count; i++)
         {
@@ -133,6 +136,7 @@ public class ComplexChecker : MonoBehaviour {
     public void TryToBuildHouse()
     {
         complexFinished = 0;
+        complexNeedToFinish = listComplexBuildHouse.Count;
 
         for (int i = 0; i < listComplexBuildHouse.Count; i++)
         {
@@ -427,8 +431,6 @@ public class ComplexChecker : MonoBehaviour {
 
             if(allHaveHotel)
             {
-                // Moving the set out of listComplexBuildHouse also lowers the count that finished
-                // coroutines are compared with below.
                 listComplexBuildHouse.Remove(complex);
                 listComplexAllHotel.Add(complex);
             }
@@ -436,16 +438,15 @@ public class ComplexChecker : MonoBehaviour {
             
         }
 
+        yield return new WaitForSeconds(0.2f);
+
+        yield return new WaitForSeconds(0.2f);
+
         complexFinished++;
 
-        yield return new WaitForSeconds(0.2f);
-
-        yield return new WaitForSeconds(0.2f);
-
-        // Only the coroutine that brings the counter up to the current buildable-set count hands
-        // over to PlayerInTrouble. The count is read at this moment, after other coroutines may
-        // have moved sets to the hotel list.
-        if (complexFinished >= listComplexBuildHouse.Count)
+        // Only the coroutine that brings the counter up to the number this pass started hands
+        // over to PlayerInTrouble.
+        if (complexFinished >= complexNeedToFinish)
         {
             Manager1.Instance.players[Manager1.Instance.activePlayerId].GetComponent<PlayerInTrouble>().DoingRoutine();
         }
@@ -576,16 +577,16 @@ public class ComplexChecker : MonoBehaviour {
 
         yield return new WaitForSeconds(0.2f);
 
+        yield return new WaitForSeconds(0.2f);
+
         complexFinished++;
 
         Debug.Log(" complex finished = " + complexFinished);
 
-        yield return new WaitForSeconds(0.2f);
-
         // The last coroutine to finish decides the next step. If still in debt, owned lots are
         // mortgaged first, hotels are sold when no lots are owned, and bankruptcy comes only when
         // neither is possible.
-        if (complexFinished >= listComplexBuildHouse.Count)
+        if (complexFinished >= complexNeedToFinish)
         {
             if (player._Money < 0)
             {

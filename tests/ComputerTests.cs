@@ -41,6 +41,21 @@ public class ComputerTests
     }
 
     [Fact]
+    public void AComputerPlayerHoldingTwoWholeSetsEndsItsTurnOnce()
+    {
+        var manager = Game.Start(3);
+        var bot = manager.players[1];
+        for (int number = 1; number <= 5; number++) Game.Give(bot, Game.Lot(number));
+        bot.SetMoney(100);
+
+        // Too little money to build: both build coroutines end in the same frame.
+        HumanPasses(1, 3);
+
+        Assert.Equal(4, Game.Square(manager.players[2]));
+        Assert.Equal(0, manager.activePlayerId);
+    }
+
+    [Fact]
     public void AComputerPlayerInDebtMortgagesLotsOutsideWholeSetsFirstAndWhenRichUnmortgages()
     {
         var manager = Game.Start(2);
