@@ -610,9 +610,12 @@ public class ComplexChecker : MonoBehaviour {
                     listComplexBuildHouse.Add(complex);
                 }
 
-                // With money at 0 or more, the owner of the lot Manager1 last processed receives
-                // that lot's GetPrice, and the turn may then pass on.
-                Manager1.Instance.GetLatestPropertiesOwnerExecuted().AddMoney(Manager1.Instance.GetLatestPropertiesExecuted().GetPrice());
+                // With money at 0 or more, a creditor other than the bank receives the GetPrice of
+                // the lot Manager1 last processed, and the turn may then pass on.
+                if(Manager1.Instance.GetLatestPropertiesOwnerExecuted() != Manager1.Instance.bank)
+                {
+                    Manager1.Instance.GetLatestPropertiesOwnerExecuted().AddMoney(Manager1.Instance.GetLatestPropertiesExecuted().GetPrice());
+                }
 
                 Manager1.Instance.SetNextPlayerIfRoutinesFinished();
             }

@@ -101,6 +101,24 @@ public class ComputerTests
     }
 
     [Fact]
+    public void AComputerPlayerThatSellsAHouseForADebtToTheBankPaysNoOneElse()
+    {
+        var manager = Game.Start(2, "Alice", 553);
+        var bot = manager.players[1];
+        Game.Give(bot, Game.Lot(1));
+        Game.Give(bot, Game.Lot(2));
+        bot.GetComponent<ComplexChecker>().BuildHouseForHuman(Game.Lot(1));
+        bot.GetComponent<ComplexChecker>().BuildHouseForHuman(Game.Lot(2));
+        bot.SetMoney(30);
+
+        // Chance at square 7: repairs, $25 a house.
+        HumanPasses(3, 4);
+
+        Assert.Equal(30 - 50 + 25, bot._Money);
+        Assert.Equal(0, manager.activePlayerId);
+    }
+
+    [Fact]
     public void AComputerPlayerInDebtSellsAHouseOfASetSoldDownAndBuiltAgain()
     {
         var manager = Game.Start(2);
